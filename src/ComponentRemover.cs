@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Destroys every MeshCollider in the scene when the scene starts
+/// </summary>
+public class ComponentRemover : MonoBehaviour
+{
+	void Start()
+	{
+		MeshCollider[] arr = FindObjectsOfType<MeshCollider>();
+		foreach (MeshCollider c in arr)
+		{
+			// Only the collider components go; their GameObjects and meshes stay.
+			Destroy(c);
+		}
+	}
+}
