@@ -92,10 +92,13 @@ public class Animalcollision : MonoBehaviour
 
 	public void HideCams ()
 	{
+		gameObject.GetComponentInParent<PlayerScript>().enabled = false;
+		GameController_.GetComponent<GameControllerScript>().SendMessage("HideControls");
 		Time.timeScale = 0.2f;
 		MainCam.enabled = false;
 		SecondCam.enabled = true;
 		SecondCam.GetComponent<Animation>().Play();
+		StartCoroutine(Collision_Action());
 	}
 
 	IEnumerator Collision_Action ()

@@ -173,6 +173,8 @@ public class GameControllerScript : MonoBehaviour
     {
         yield return new WaitForSeconds(2f);
         Time.timeScale = 1;
+        PlayerPrefs.SetString("LevelEnd", "GameOver");
+        PlayerPrefs.Save();
         Application.LoadLevel("LEvelEnd");
 
     }

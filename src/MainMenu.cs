@@ -67,6 +67,7 @@ public class MainMenu : MonoBehaviour
 
     public void SendFeedbackMail()
     {
+        Application.OpenURL("mailto:?subject=Game%20Feedback");
     }
 
     public void Privacy_()

@@ -48,5 +48,7 @@ public class PurchaseResults : MonoBehaviour
     }
     public void Play_Purchase_Dialogue_Anim()
     {
+        Purhase_Dialogue.SetActive(true);
+        Purchase_Dialogue_Anim.GetComponent<Animation>().Play();
     }
 }

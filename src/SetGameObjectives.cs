@@ -254,6 +254,8 @@ public class SetGameObjectives : MonoBehaviour
                 }
                 break;
         }
+        PlayerPrefs.SetInt("ScoreValue", totalScoreValue);
+        PlayerPrefs.Save();
 
         // This runs on every call, even for unknown names. Counts stay at their targets once
         // reached, so every later pickup sends LevelCompletion again.
