@@ -74,8 +74,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        internal static List<Collider> Active() =>
-            Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).ToList();
+        internal static List<Collider> Active() => Object.FindObjectsOfType<Collider>().ToList();
 
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask) =>
             Active().Where(c => (layerMask & 1 << c.gameObject.layer) != 0 && c.DistanceTo(position) <= radius).ToArray();
