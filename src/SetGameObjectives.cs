@@ -17,6 +17,7 @@ public class SetGameObjectives : MonoBehaviour
     private int Target_Apple = -1, Target_Carrot = -1, Target_PineApple = -1, Target_Mango = -1, Target_Bnanna = -1, Target_Coin = -1;
     public Text Start_Objective_Text, Flash_Text, Score_Text;
     private int totalScoreValue;
+    private Coroutine clearFlash;
     public GameObject TArget_parent, Apple_Icon_Target, Carrot_Icon_Target, PineApple_Icon_Target, Mango_Icon_Target, Coin_Icon_Target, Bnanna_Icon_Target;
     public GameObject[] Icon_Placements;
     public int Catagory_A_Score, Catagory_B_Score, Catagory_C_Score;
@@ -261,9 +262,9 @@ public class SetGameObjectives : MonoBehaviour
         // reached, so every later pickup sends LevelCompletion again.
         Check_All_Killed();
 
-        // Each call starts its own two-second clear. An earlier call's coroutine can blank a newer
-        // flash before its two seconds are up.
-        StartCoroutine(ClearFlashText());
+        // Each call restarts the two-second clear, so the newest flash shows its full two seconds.
+        if (clearFlash != null) StopCoroutine(clearFlash);
+        clearFlash = StartCoroutine(ClearFlashText());
     }
 
     IEnumerator ClearFlashText()

@@ -147,7 +147,9 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-        public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+        public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
+
+        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutine(routine);
     }
 
     /// <summary>Position and rotation relative to the parent; SetParent keeps the local values.</summary>

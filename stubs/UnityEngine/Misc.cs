@@ -2,6 +2,7 @@
 // animation, UI text, scene loading and store product, written for this project from what its
 // scripts call. It is not Unity's code; what it shows or plays is printed through Engine.Print.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -21,6 +22,14 @@ namespace UnityEngine
         internal readonly float seconds;
 
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+
+    /// <summary>A running coroutine, stepped by Engine each frame until its body ends or it is stopped.</summary>
+    public class Coroutine
+    {
+        internal MonoBehaviour owner;
+        internal IEnumerator body;
+        internal float until;
     }
 
     public static class Input
