@@ -8,13 +8,13 @@ using UnityEngine.UI;
 /// </summary>
 public class SetGameObjectives : MonoBehaviour
 {
-    private bool Is_Target_Apple, Is_Target_Carrot, Is_Target_PineApple, Is_Target_Mango, Is_Target_Bnanna, Is_Target_Coin;
-    private int Total_Killed_Apple, Total_Killed_Carrot, Total_Killed_PineApple, Total_Killed_Mango, Total_Killed_Bnanna, Total_Killed_Coin;
+    private bool Is_Target_Apple, Is_Target_Carrot, Is_Target_PineApple, Is_Target_Mango, Is_Target_Banana, Is_Target_Coin;
+    private int Total_Killed_Apple, Total_Killed_Carrot, Total_Killed_PineApple, Total_Killed_Mango, Total_Killed_Banana, Total_Killed_Coin;
     /// <summary>
     /// A target of -1 marks an item as not a goal this level. Check_All_Killed treats -1 as met,
     /// and counts start at 0, so they never equal it.
     /// </summary>
-    private int Target_Apple = -1, Target_Carrot = -1, Target_PineApple = -1, Target_Mango = -1, Target_Bnanna = -1, Target_Coin = -1;
+    private int Target_Apple = -1, Target_Carrot = -1, Target_PineApple = -1, Target_Mango = -1, Target_Banana = -1, Target_Coin = -1;
     public Text Start_Objective_Text, Flash_Text, Score_Text;
     private int totalScoreValue;
     private Coroutine clearFlash;
@@ -42,15 +42,15 @@ public class SetGameObjectives : MonoBehaviour
         {
             case 1:
                 Is_Target_Apple = true;
-                Is_Target_Bnanna = true;
+                Is_Target_Banana = true;
                 Is_Target_Mango = true;
                 Target_Apple = 1;
-                Target_Bnanna = 1;
+                Target_Banana = 1;
                 Target_Mango = 1;
                 Apple_Icon_Target.transform.GetChild(1).GetComponent<Text>().text = Target_Apple.ToString();
-                Bnanna_Icon_Target.transform.GetChild(1).GetComponent<Text>().text = Target_Bnanna.ToString();
+                Bnanna_Icon_Target.transform.GetChild(1).GetComponent<Text>().text = Target_Banana.ToString();
                 Mango_Icon_Target.transform.GetChild(1).GetComponent<Text>().text = Target_Mango.ToString();
-                Start_Objective_Text.text = "Eat " + Target_Apple.ToString() + " Apple, " + Target_Bnanna.ToString() + " Banana and" + "\n" + Target_Mango.ToString() + " Mango" + " by following the map!";
+                Start_Objective_Text.text = "Eat " + Target_Apple.ToString() + " Apple, " + Target_Banana.ToString() + " Banana and" + "\n" + Target_Mango.ToString() + " Mango" + " by following the map!";
                 Apple_Icon_Target.transform.position = Icon_Placements[0].transform.position;
                 Bnanna_Icon_Target.transform.position = Icon_Placements[1].transform.position;
                 Mango_Icon_Target.transform.position = Icon_Placements[2].transform.position;
@@ -59,15 +59,15 @@ public class SetGameObjectives : MonoBehaviour
             case 5:
             case 9:
                 Is_Target_Apple = true;
-                Is_Target_Bnanna = true;
+                Is_Target_Banana = true;
                 Is_Target_Mango = true;
                 Target_Apple = 5;
-                Target_Bnanna = 5;
+                Target_Banana = 5;
                 Target_Mango = 5;
                 Apple_Icon_Target.transform.GetChild(1).GetComponent<Text>().text = Target_Apple.ToString();
-                Bnanna_Icon_Target.transform.GetChild(1).GetComponent<Text>().text = Target_Bnanna.ToString();
+                Bnanna_Icon_Target.transform.GetChild(1).GetComponent<Text>().text = Target_Banana.ToString();
                 Mango_Icon_Target.transform.GetChild(1).GetComponent<Text>().text = Target_Mango.ToString();
-                Start_Objective_Text.text = "Eat " + Target_Apple.ToString() + " Apples, " + Target_Bnanna.ToString() + " Bananas and" + "\n" +Target_Mango.ToString() + " Mangoes" + " by following the map!";
+                Start_Objective_Text.text = "Eat " + Target_Apple.ToString() + " Apples, " + Target_Banana.ToString() + " Bananas and" + "\n" +Target_Mango.ToString() + " Mangoes" + " by following the map!";
                 Apple_Icon_Target.transform.position = Icon_Placements[0].transform.position;
                 Bnanna_Icon_Target.transform.position = Icon_Placements[1].transform.position;
                 Mango_Icon_Target.transform.position = Icon_Placements[2].transform.position;
@@ -78,15 +78,15 @@ public class SetGameObjectives : MonoBehaviour
             case 6:
             case 10:
                 Is_Target_Apple = true;
-                Is_Target_Bnanna = true;
+                Is_Target_Banana = true;
                 Is_Target_PineApple = true;
                 Target_Apple = 5;
-                Target_Bnanna = 5;
+                Target_Banana = 5;
                 Target_PineApple = 5;
                 Apple_Icon_Target.transform.GetChild(1).GetComponent<Text>().text = Target_Apple.ToString();
-                Bnanna_Icon_Target.transform.GetChild(1).GetComponent<Text>().text = Target_Bnanna.ToString();
+                Bnanna_Icon_Target.transform.GetChild(1).GetComponent<Text>().text = Target_Banana.ToString();
                 PineApple_Icon_Target.transform.GetChild(1).GetComponent<Text>().text = Target_PineApple.ToString();
-                Start_Objective_Text.text = "Eat " + Target_Apple.ToString() + " Apples, " + Target_Bnanna.ToString() + " Bananas and" + "\n" + Target_PineApple.ToString() + " PineApples" + " by following the map!";
+                Start_Objective_Text.text = "Eat " + Target_Apple.ToString() + " Apples, " + Target_Banana.ToString() + " Bananas and" + "\n" + Target_PineApple.ToString() + " PineApples" + " by following the map!";
                 PineApple_Icon_Target.transform.position = Icon_Placements[0].transform.position;
                 Bnanna_Icon_Target.transform.position = Icon_Placements[1].transform.position;
                 Apple_Icon_Target.transform.position = Icon_Placements[2].transform.position;
@@ -114,15 +114,15 @@ public class SetGameObjectives : MonoBehaviour
             case 4:
             case 8:
                 Is_Target_Coin = true;
-                Is_Target_Bnanna = true;
+                Is_Target_Banana = true;
                 Is_Target_PineApple = true;
                 Target_Coin = 5;
-                Target_Bnanna = 5;
+                Target_Banana = 5;
                 Target_PineApple = 5;
                 Coin_Icon_Target.transform.GetChild(1).GetComponent<Text>().text = Target_Coin.ToString();
-                Bnanna_Icon_Target.transform.GetChild(1).GetComponent<Text>().text = Target_Bnanna.ToString();
+                Bnanna_Icon_Target.transform.GetChild(1).GetComponent<Text>().text = Target_Banana.ToString();
                 PineApple_Icon_Target.transform.GetChild(1).GetComponent<Text>().text = Target_PineApple.ToString();
-                Start_Objective_Text.text = "Get " + Target_Coin.ToString() + " Coins, " + Target_Bnanna.ToString() + " Bananas and" + "\n" + Target_PineApple.ToString() + " PineApples" + " by following the map!";
+                Start_Objective_Text.text = "Get " + Target_Coin.ToString() + " Coins, " + Target_Banana.ToString() + " Bananas and" + "\n" + Target_PineApple.ToString() + " PineApples" + " by following the map!";
                 Coin_Icon_Target.transform.position = Icon_Placements[0].transform.position;
                 Bnanna_Icon_Target.transform.position = Icon_Placements[1].transform.position;
                 PineApple_Icon_Target.transform.position = Icon_Placements[2].transform.position;
@@ -144,7 +144,7 @@ public class SetGameObjectives : MonoBehaviour
         {
             Mango_Icon_Target.SetActive(true);
         }
-        if (Is_Target_Bnanna)
+        if (Is_Target_Banana)
         {
             Bnanna_Icon_Target.SetActive(true);
         }
@@ -241,12 +241,12 @@ public class SetGameObjectives : MonoBehaviour
                 }
                 break;
             case "Banana":
-                if (Is_Target_Bnanna)
+                if (Is_Target_Banana)
                 {
-                    if (Total_Killed_Bnanna < Target_Bnanna)
+                    if (Total_Killed_Banana < Target_Banana)
                     {
-                        Total_Killed_Bnanna += 1;
-                        Bnanna_Icon_Target.transform.GetChild(0).GetComponent<Text>().text = Total_Killed_Bnanna.ToString();
+                        Total_Killed_Banana += 1;
+                        Bnanna_Icon_Target.transform.GetChild(0).GetComponent<Text>().text = Total_Killed_Banana.ToString();
                     }
 
                     Flash_Text.text = Collided_Name + "+" + Catagory_B_Score.ToString();
@@ -283,7 +283,7 @@ public class SetGameObjectives : MonoBehaviour
             {
                 if (Total_Killed_PineApple == Target_PineApple || Target_PineApple == -1)
                 {
-                    if (Total_Killed_Bnanna == Target_Bnanna || Target_Bnanna == -1)
+                    if (Total_Killed_Banana == Target_Banana || Target_Banana == -1)
                     {
                         if (Total_Killed_Coin == Target_Coin || Target_Coin == -1)
                         {
@@ -302,7 +302,7 @@ public class SetGameObjectives : MonoBehaviour
         }
     }
 
-    IEnumerator Empty_Flash_Text()
+    IEnumerator Empty_Start_Objective_Text()
     {
         yield return new WaitForSeconds(3);
         Start_Objective_Text.text = string.Empty;
