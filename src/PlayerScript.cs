@@ -33,7 +33,7 @@ public class PlayerScript : MonoBehaviour
         enemyLayer = 1 << LayerMask.NameToLayer("Running_Layer");
         // The third child (index 2) is used, so Start throws if the player has fewer than three
         // children.
-        SmoothTarget = transform.gameObject.transform.GetChild(2).transform.gameObject;
+        SmoothTarget = transform.GetChild(2).gameObject;
     }
     public void JumbButton_OnClick()
     {
@@ -214,9 +214,9 @@ public class PlayerScript : MonoBehaviour
     public bool CheckRaycasting()
     {
 
-        Vector3 forward = new Vector3(transform.position.x, transform.position.y + .2f, transform.position.z);
-        Debug.DrawRay(forward, transform.forward * 6, Color.red);
-        if (Physics.Raycast(forward, transform.TransformDirection(Vector3.forward), out hit, 6))
+        Vector3 origin = new Vector3(transform.position.x, transform.position.y + .2f, transform.position.z);
+        Debug.DrawRay(origin, transform.forward * 6, Color.red);
+        if (Physics.Raycast(origin, transform.TransformDirection(Vector3.forward), out hit, 6))
         {
             if (hit.transform.tag == "Hurdle" || hit.transform.tag == "Enemy")
             {
@@ -240,9 +240,9 @@ public class PlayerScript : MonoBehaviour
     /// </summary>
     public bool RayCastWater_Colision()
     {
-        Vector3 forward = new Vector3(transform.position.x, transform.position.y + .45f, transform.position.z);
+        Vector3 origin = new Vector3(transform.position.x, transform.position.y + .45f, transform.position.z);
 
-        if (Physics.Raycast(forward, transform.TransformDirection(Vector3.down), out hit, 2.5f))
+        if (Physics.Raycast(origin, transform.TransformDirection(Vector3.down), out hit, 2.5f))
         {
             if (hit.transform.tag == "water")
             {
