@@ -24,17 +24,17 @@ public class Animalcollision : MonoBehaviour
 		PlayerPrefs.Save();
 	}
 
-	void OnCollisionEnter (Collision animal)
+	void OnCollisionEnter (Collision collision)
 	{	
-		if (animal.collider.tag == "Fruits") {
-			GameObjectObjectives.GetComponent<SetGameObjectives>().SendMessage("ObjectiveStatus", animal.collider.name);
-			GameObject spark = Instantiate(SparkInstantiate, animal.transform.position, animal.transform.rotation) as GameObject;
-			Destroy(spark.gameObject, 1.3f);
+		if (collision.collider.tag == "Fruits") {
+			GameObjectObjectives.GetComponent<SetGameObjectives>().SendMessage("ObjectiveStatus", collision.collider.name);
+			GameObject spark = Instantiate(SparkInstantiate, collision.transform.position, collision.transform.rotation);
+			Destroy(spark, 1.3f);
 			Camera.main.GetComponent<AudioSource>().PlayOneShot(SparSound);
 			// Every fruit needs at least one child here.
-			animal.collider.transform.GetChild(0).gameObject.SetActive(false);
-			if(animal.gameObject.tag.Equals("Fruits")){
-				animal.gameObject.SetActive (false);
+			collision.collider.transform.GetChild(0).gameObject.SetActive(false);
+			if(collision.gameObject.tag.Equals("Fruits")){
+				collision.gameObject.SetActive (false);
 			}
 		}
 	}

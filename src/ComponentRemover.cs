@@ -7,8 +7,7 @@ public class ComponentRemover : MonoBehaviour
 {
 	void Start()
 	{
-		MeshCollider[] arr = FindObjectsOfType<MeshCollider>();
-		foreach (MeshCollider c in arr)
+		foreach (MeshCollider c in FindObjectsOfType<MeshCollider>())
 		{
 			// Only the collider components go; their GameObjects and meshes stay.
 			Destroy(c);
